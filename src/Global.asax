@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="project_ead.MvcApplication" Language="C#" %>

@@ -52,5 +52,37 @@ namespace project_ead.Tests
         {
             Assert.Contains("student office", Get("Home/contact_us"));
         }
+
+        [Fact]
+        public void SignUpTakesTheUsername()
+        {
+            Assert.Equal("false", Get("accounts/check_accounts?u_name=" + word));
+            SignUp("a@b.c");
+            Assert.Equal("true", Get("accounts/check_accounts?u_name=" + word));
+        }
+
+        [Fact]
+        public void SearchFindsEachCategoryByAWordOfItsText()
+        {
+            Post("news/save_news", "type", "Event", "detail", "Fair " + word, "date", "2026-12-01");
+            Post("course/save_course", "name", "Chemistry " + word, "duration", "1 year", "eligibility_", "FSc");
+            Post("scholarship/save_scholarship", "scholerShip", "Merit " + word, "marks", "80", "fees", "half");
+            foreach (var cat in new[] { "News", "Course", "Scholarship" })
+            {
+                Assert.Contains(word, Search(cat, word));
+                Assert.Equal("[]", Search(cat, "x" + word));
+            }
+        }
+
+        [Fact]
+        public void CourseIsRenamedAndDeleted()
+        {
+            Post("course/save_course", "name", "Old " + word, "duration", "1 year", "eligibility_", "FSc");
+            string id = Regex.Match(Search("Course", word), "\"Id\":(\\d+)").Groups[1].Value;
+            Assert.Equal("/course/course", Post("course/conf_update_course", "Id", id, "name", "New " + word, "duration", "1 year", "eligibility_", "FSc"));
+            Assert.Contains("New " + word, Search("Course", word));
+            Assert.Equal("/course/course", Landing(client.GetAsync("course/delete_course/" + id)));
+            Assert.Equal("[]", Search("Course", word));
+        }
     }
 }

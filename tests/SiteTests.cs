@@ -74,15 +74,82 @@ namespace project_ead.Tests
             }
         }
 
-        [Fact]
-        public void CourseIsRenamedAndDeleted()
+        [Theory]
+        [InlineData("course", "course", "Course", "name", "duration", "eligibility_")]
+        [InlineData("news", "show_news", "News", "detail", "type", "date")]
+        [InlineData("scholarship", "scholarship", "Scholarship", "scholerShip", "marks", "fees")]
+        public void ItemIsAddedUpdatedAndDeletedThroughItsPages(string x, string list, string cat, string text, string other1, string other2)
         {
-            Post("course/save_course", "name", "Old " + word, "duration", "1 year", "eligibility_", "FSc");
-            string id = Regex.Match(Search("Course", word), "\"Id\":(\\d+)").Groups[1].Value;
-            Assert.Equal("/course/course", Post("course/conf_update_course", "Id", id, "name", "New " + word, "duration", "1 year", "eligibility_", "FSc"));
-            Assert.Contains("New " + word, Search("Course", word));
-            Assert.Equal("/course/course", Landing(client.GetAsync("course/delete_course/" + id)));
-            Assert.Equal("[]", Search("Course", word));
+            Assert.Contains("save_" + x, Get(x + "/add_" + x));
+            Assert.Equal("/" + x + "/add_" + x, Post(x + "/save_" + x, text, "Old " + word, other1, "2026-12-01", other2, "2026-12-01"));
+            string id = Regex.Match(Search(cat, word), "\"Id\":(\\d+)").Groups[1].Value;
+            Assert.Contains("Old " + word, Get(x + "/update_" + x + "/" + id));
+            Assert.Equal("/" + x + "/" + list, Post(x + "/conf_update_" + x, "Id", id, text, "New " + word, other1, "2026-12-01", other2, "2026-12-01"));
+            Assert.Contains("New " + word, Get(x + "/" + list));
+            Assert.Contains("New " + word, Search(cat, word));
+            Assert.Equal("/" + x + "/" + list, Landing(client.GetAsync(x + "/delete_" + list + "?id=" + id)));
+            Assert.DoesNotContain(word, Get(x + "/" + list));
+            Assert.Equal("[]", Search(cat, word));
+        }
+
+        [Fact]
+        public void HomeListsNewsAndDetailsShowsItsComments()
+        {
+            Assert.Equal("/Home/add_news", Post("Home/save_news", "type", "Event", "detail", "Fair " + word, "date", "2026-12-01"));
+            Assert.Contains("Fair " + word, Get("Home/Index"));
+            string id = Regex.Match(Search("News", word), "\"Id\":(\\d+)").Groups[1].Value;
+            Assert.Equal("/Home/details/" + id, Post("Home/save_comment", "cmt", "Nice " + word, "idP", id));
+            Assert.Contains("Nice " + word, Get("Home/details/" + id));
+        }
+
+        [Fact]
+        public void UserLogsInAndOut()
+        {
+            SignUp("a@b.c");
+            Assert.Equal("/Home/Index", Post("Home/checklogin", "t1", word, "t2", "wrong"));
+            Assert.DoesNotContain(word, Get("Home/Index"));
+            Assert.Equal("/Home/post_news", Post("Home/checklogin", "t1", word, "t2", "pw"));
+            Assert.Contains(word, Get("Home/Index"));
+            Assert.DoesNotContain(word, Get("Home/logout"));
+        }
+
+        [Fact]
+        public void AdminLogsIn()
+        {
+            Site.Run("sqlite3", site.Root + "/App_Data/studentbook.db",
+                "INSERT INTO AdminTable (name, email, username, password) VALUES ('Admin', 'admin@example.com', '" + word + "', 'secret')");
+            Assert.Equal("/Home/Index", Post("accounts/checklogin_admin", "tt1", word, "tt2", "wrong"));
+            Assert.Equal("/accounts/admin_option", Post("accounts/checklogin_admin", "tt1", word, "tt2", "secret"));
+        }
+
+        [Fact]
+        public void UploadedImageShowsInTheGallery()
+        {
+            var bytes = Guid.NewGuid().ToByteArray();
+            var form = new MultipartFormDataContent { { new ByteArrayContent(bytes), "uf", word + ".png" } };
+            Assert.Equal("/Home/add_gellery", Landing(client.PostAsync("Home/save_img", form)));
+            Assert.Contains("/img2/" + word + ".png", Get("Home/gellery"));
+            Assert.Equal(bytes, client.GetByteArrayAsync("img2/" + word + ".png").Result);
+        }
+
+        [Fact]
+        public void UserIsUpdatedAndDeleted()
+        {
+            SignUp("old@b.c");
+            string id = Regex.Match(Get("accounts/users"), word + ".*update_user/(\\d+)").Groups[1].Value;
+            Assert.Contains("old@b.c", Get("accounts/update_user/" + id));
+            Assert.Equal("/accounts/users", Post("accounts/ConfUpdateUser", "Id", id, "username", word, "email", "new@b.c", "password", "pw"));
+            Assert.Contains(word + " new@b.c", Get("accounts/users"));
+            Assert.Equal("/accounts/users", Landing(client.GetAsync("accounts/delete_user?id=" + id)));
+            Assert.DoesNotContain(word, Get("accounts/users"));
+        }
+
+        [Fact]
+        public void PagesWithoutAModelOpen()
+        {
+            foreach (var page in new[] { "Home/scarch_page", "accounts/signUp", "Home/post_news", "Home/add_news", "Home/course", "Home/scholarShip",
+                "Home/add_course", "Home/add_gellery", "accounts/admin_option", "Default1/Index" })
+                Assert.Equal(HttpStatusCode.OK, client.GetAsync(page).Result.StatusCode);
         }
     }
 }

@@ -83,7 +83,7 @@ namespace project_ead.Controllers
 
                 }
             }
-            return View("/Home/Index");
+            return Redirect("/Home/Index");
         }
     }
 }

@@ -42,6 +42,12 @@ namespace project_ead.Tests
             return Get("Home/search_json?cat=" + cat + "&txt=" + text);
         }
 
+        // The Id of what search_json finds by this test's word.
+        private string FoundId(string cat)
+        {
+            return Regex.Match(Search(cat, word), "\"Id\":(\\d+)").Groups[1].Value;
+        }
+
         private void SignUp(string email)
         {
             Assert.Equal("/accounts/signUp", Post("accounts/save_signUp", "name", "Ann", "email", email, "username", word, "password", "pw"));
@@ -82,7 +88,7 @@ namespace project_ead.Tests
         {
             Assert.Contains("save_" + x, Get(x + "/add_" + x));
             Assert.Equal("/" + x + "/add_" + x, Post(x + "/save_" + x, text, "Old " + word, other1, "2026-12-01", other2, "2026-12-01"));
-            string id = Regex.Match(Search(cat, word), "\"Id\":(\\d+)").Groups[1].Value;
+            string id = FoundId(cat);
             Assert.Contains("Old " + word, Get(x + "/update_" + x + "/" + id));
             Assert.Equal("/" + x + "/" + list, Post(x + "/conf_update_" + x, "Id", id, text, "New " + word, other1, "2026-12-01", other2, "2026-12-01"));
             Assert.Contains("New " + word, Get(x + "/" + list));
@@ -97,7 +103,7 @@ namespace project_ead.Tests
         {
             Assert.Equal("/Home/add_news", Post("Home/save_news", "type", "Event", "detail", "Fair " + word, "date", "2026-12-01"));
             Assert.Contains("Fair " + word, Get("Home/Index"));
-            string id = Regex.Match(Search("News", word), "\"Id\":(\\d+)").Groups[1].Value;
+            string id = FoundId("News");
             Assert.Equal("/Home/details/" + id, Post("Home/save_comment", "cmt", "Nice " + word, "idP", id));
             Assert.Contains("Nice " + word, Get("Home/details/" + id));
         }

@@ -53,6 +53,30 @@ namespace project_ead.Tests
             Assert.Equal("/accounts/signUp", Post("accounts/save_signUp", "name", "Ann", "email", email, "username", word, "password", "pw"));
         }
 
+        private void UserLogIn()
+        {
+            SignUp("a@b.c");
+            Assert.Equal("/Home/post_news", Post("Home/checklogin", "t1", word, "t2", "pw"));
+        }
+
+        private void AdminLogIn()
+        {
+            Site.Run("sqlite3", site.Root + "/App_Data/studentbook.db",
+                "INSERT INTO AdminTable (name, email, username, password) VALUES ('Admin', 'admin@example.com', 'admin', 'secret')");
+            Assert.Equal("/accounts/admin_option", Post("accounts/checklogin_admin", "tt1", "admin", "tt2", "secret"));
+        }
+
+        // Where a request without a login lands.
+        private static string Anonymous(string path)
+        {
+            return Landing(new HttpClient { BaseAddress = new Uri(Site.Url) }.GetAsync(path));
+        }
+
+        private MultipartFormDataContent Upload(byte[] bytes, string extension)
+        {
+            return new MultipartFormDataContent { { new ByteArrayContent(bytes), "uf", word + extension } };
+        }
+
         [Fact]
         public void ContactPageOpens()
         {
@@ -70,6 +94,7 @@ namespace project_ead.Tests
         [Fact]
         public void SearchFindsEachCategoryByAWordOfItsText()
         {
+            AdminLogIn();
             Post("news/save_news", "type", "Event", "detail", "Fair " + word, "date", "2026-12-01");
             Post("course/save_course", "name", "Chemistry " + word, "duration", "1 year", "eligibility_", "FSc");
             Post("scholarship/save_scholarship", "scholerShip", "Merit " + word, "marks", "80", "fees", "half");
@@ -86,11 +111,13 @@ namespace project_ead.Tests
         [InlineData("scholarship", "scholarship", "Scholarship", "scholerShip", "marks", "fees")]
         public void ItemIsAddedUpdatedAndDeletedThroughItsPages(string x, string list, string cat, string text, string other1, string other2)
         {
+            AdminLogIn();
             Assert.Contains("save_" + x, Get(x + "/add_" + x));
             Assert.Equal("/" + x + "/add_" + x, Post(x + "/save_" + x, text, "Old " + word, other1, "2026-12-01", other2, "2026-12-01"));
             string id = FoundId(cat);
             Assert.Contains("Old " + word, Get(x + "/update_" + x + "/" + id));
             Assert.Equal("/" + x + "/" + list, Post(x + "/conf_update_" + x, "Id", id, text, "New " + word, other1, "2026-12-01", other2, "2026-12-01"));
+            Assert.Equal("/Home/Index", Anonymous(x + "/delete_" + list + "?id=" + id));
             Assert.Contains("New " + word, Get(x + "/" + list));
             Assert.Contains("New " + word, Search(cat, word));
             Assert.Equal("/" + x + "/" + list, Landing(client.GetAsync(x + "/delete_" + list + "?id=" + id)));
@@ -101,6 +128,9 @@ namespace project_ead.Tests
         [Fact]
         public void HomeListsNewsAndDetailsShowsItsComments()
         {
+            Assert.Equal("/Home/Index", Post("Home/save_news", "type", "Event", "detail", "Fair " + word, "date", "2026-12-01"));
+            Assert.DoesNotContain(word, Get("Home/Index"));
+            UserLogIn();
             Assert.Equal("/Home/add_news", Post("Home/save_news", "type", "Event", "detail", "Fair " + word, "date", "2026-12-01"));
             Assert.Contains("Fair " + word, Get("Home/Index"));
             string id = FoundId("News");
@@ -112,6 +142,7 @@ namespace project_ead.Tests
         public void UserLogsInAndOut()
         {
             SignUp("a@b.c");
+            Assert.Equal("/accounts/signUp", Post("accounts/save_signUp", "name", "Ann", "email", "e", "username", "", "password", ""));
             Assert.Equal("/Home/Index", Post("Home/checklogin", "t1", word, "t2", "wrong"));
             Assert.DoesNotContain(word, Get("Home/Index"));
             Assert.Equal("/Home/post_news", Post("Home/checklogin", "t1", word, "t2", "pw"));
@@ -122,29 +153,33 @@ namespace project_ead.Tests
         [Fact]
         public void AdminLogsIn()
         {
-            Site.Run("sqlite3", site.Root + "/App_Data/studentbook.db",
-                "INSERT INTO AdminTable (name, email, username, password) VALUES ('Admin', 'admin@example.com', '" + word + "', 'secret')");
-            Assert.Equal("/Home/Index", Post("accounts/checklogin_admin", "tt1", word, "tt2", "wrong"));
-            Assert.Equal("/accounts/admin_option", Post("accounts/checklogin_admin", "tt1", word, "tt2", "secret"));
+            AdminLogIn();
+            Get("Home/logout");
+            Assert.Equal("/Home/Index", Post("accounts/checklogin_admin", "tt1", "admin", "tt2", "wrong"));
         }
 
         [Fact]
         public void UploadedImageShowsInTheGallery()
         {
-            var bytes = Guid.NewGuid().ToByteArray();
-            var form = new MultipartFormDataContent { { new ByteArrayContent(bytes), "uf", word + ".png" } };
-            Assert.Equal("/Home/add_gellery", Landing(client.PostAsync("Home/save_img", form)));
-            Assert.Contains("/img2/" + word + ".png", Get("Home/gellery"));
-            Assert.Equal(bytes, client.GetByteArrayAsync("img2/" + word + ".png").Result);
+            Assert.Equal("/Home/Index", Landing(client.PostAsync("Home/save_img", Upload(new byte[] { 1 }, ".png"))));
+            UserLogIn();
+            Assert.Equal(HttpStatusCode.BadRequest, client.PostAsync("Home/save_img", Upload(new byte[] { 1 }, ".txt")).Result.StatusCode);
+            var uploads = new[] { Guid.NewGuid().ToByteArray(), Guid.NewGuid().ToByteArray() };
+            foreach (var bytes in uploads)
+                Assert.Equal("/Home/add_gellery", Landing(client.PostAsync("Home/save_img", Upload(bytes, ".png"))));
+            var images = Regex.Matches(Get("Home/gellery"), "img2/\\w+_" + word + "\\.png").Cast<Match>().Select(m => m.Value).ToArray();
+            Assert.Equal(uploads, images.Select(i => client.GetByteArrayAsync(i).Result));
         }
 
         [Fact]
         public void UserIsUpdatedAndDeleted()
         {
             SignUp("old@b.c");
+            AdminLogIn();
             string id = Regex.Match(Get("accounts/users"), word + ".*update_user/(\\d+)").Groups[1].Value;
             Assert.Contains("old@b.c", Get("accounts/update_user/" + id));
             Assert.Equal("/accounts/users", Post("accounts/ConfUpdateUser", "Id", id, "username", word, "email", "new@b.c", "password", "pw"));
+            Assert.Equal("/Home/Index", Anonymous("accounts/delete_user?id=" + id));
             Assert.Contains(word + " new@b.c", Get("accounts/users"));
             Assert.Equal("/accounts/users", Landing(client.GetAsync("accounts/delete_user?id=" + id)));
             Assert.DoesNotContain(word, Get("accounts/users"));

@@ -19,6 +19,14 @@ namespace project_ead.Controllers
             obj = objj;
         }
         studentbookEntities2 sbe = new studentbookEntities2();
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                sbe.Dispose();
+            }
+            base.Dispose(disposing);
+        }
         public ActionResult scarch_page()
         {
 
@@ -52,8 +60,17 @@ namespace project_ead.Controllers
         public ActionResult save_img()
         {
             
+            if (Session["login"] == null && Session["login_admin"] == null)
+            {
+                return Redirect("/Home/Index");
+            }
             HttpPostedFileBase postedFile = Request.Files["uf"];
-            string filename = Path.GetFileName(postedFile.FileName);
+            string filename = Guid.NewGuid().ToString("N") + "_" + Path.GetFileName(postedFile.FileName);
+            string ext = Path.GetExtension(filename).ToLower();
+            if (ext != ".png" && ext != ".jpg" && ext != ".jpeg" && ext != ".gif")
+            {
+                return new HttpStatusCodeResult(400, "Only images can be uploaded");
+            }
             postedFile.SaveAs(Server.MapPath("~//img2//" + filename));
             ImageGallery imag = new ImageGallery();
             imag.Image = "/img2/" + filename;
@@ -80,6 +97,10 @@ namespace project_ead.Controllers
         }
         public ActionResult save_news(news n)
         {
+            if (Session["login"] == null)
+            {
+                return Redirect("/Home/Index");
+            }
             sbe.news.Add(n);
             sbe.SaveChanges();
             return Redirect("add_news");
@@ -93,7 +114,7 @@ namespace project_ead.Controllers
             List<Account> li = sbe.Accounts.ToList();
             foreach (Account a in li)
             {
-                if (a.username.Equals(username) && a.password.Equals(password))
+                if (a.username == username && a.password == password)
                 {
                     Session["login"] =username ;
 

@@ -17,6 +17,15 @@ namespace project_ead.Controllers
         
         
         studentbookEntities2 sbe = new studentbookEntities2();
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                sbe.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+        [AdminLogin]
         public ActionResult users()
         {
 
@@ -24,18 +33,21 @@ namespace project_ead.Controllers
 
         }
 
+        [AdminLogin]
         public ActionResult update_user(int id)
         {
             Account row = obj.updateAccount(id);
             return View(row);
         }
 
+        [AdminLogin]
         public ActionResult ConfUpdateUser(Account row)
         {
             obj.ConfUpdateAccount(row);
             return Redirect("users");
         }
 
+        [AdminLogin]
         public ActionResult delete_user(int id)
         {
             obj.deleteAccount(id);

@@ -5,6 +5,7 @@ using project_ead.Models;
 
 namespace project_ead.Controllers
 {
+    [AdminLogin]
     public class newsController : Controller
     {
         private Interface_news obj;

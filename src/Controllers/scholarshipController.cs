@@ -5,6 +5,7 @@ using project_ead.Models;
 
 namespace project_ead.Controllers
 {
+    [AdminLogin]
     public class scholarshipController : Controller
     {
         private Interface_scholarship obj;
